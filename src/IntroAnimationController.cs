@@ -1,4 +1,3 @@
-using __TrumpSimulator__;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
