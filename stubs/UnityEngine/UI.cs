@@ -20,7 +20,8 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
+        float fill = 1;
+        public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0, 1); }
         public Texture mainTexture => sprite?.texture;
     }
 
