@@ -118,7 +118,7 @@ public static class Host
                     break;
             }
         }
-        catch (Exception e) when (e is not TargetInvocationException)
+        catch (Exception e)
         {
             output.WriteLine($"{e.GetType().Name}: {e.Message}");
         }

@@ -6,8 +6,8 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
-    public enum Gender { Unknown, Male, Female }
+    public enum AdPosition { Top, BottomLeft, BottomRight }
+    public enum Gender { Male, Female }
 
     public class AdSize
     {

@@ -31,7 +31,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => other is Object o ? this == o : other is null && !Alive;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => Cloner.Clone(original);
 
@@ -64,7 +63,6 @@ namespace UnityEngine
             if (c is MonoBehaviour b) PlayerLoop.behaviours.Add(b);
         }
 
-        public bool activeSelf => self;
         public bool activeInHierarchy => self && (transform.parentT is null || transform.parentT.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component, new()
@@ -111,7 +109,6 @@ namespace UnityEngine
         [NonSerialized] internal GameObject gameObjectRef;
         public GameObject gameObject { get => gameObjectRef; internal set => gameObjectRef = value; }
         public Transform transform => gameObject?.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         internal override bool Alive => gameObject is null ? !destroyed : gameObject.Alive;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
@@ -124,8 +121,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        public Transform parent { get => parentT; set => SetParent(value); }
-        public int childCount => children.Count;
+        public Transform parent => parentT;
         public Transform GetChild(int index) => children[index];
 
         public Vector3 position

@@ -213,7 +213,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { Escape, Return, Space }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
