@@ -100,13 +100,12 @@ public static class Scenes
         intro.Invoke("SwitchTheme", 2);
     }
 
-    static AdvisorTexts Texts(GameObject go, string who)
+    static void Texts(GameObject go, string who)
     {
         var texts = go.AddComponent<AdvisorTexts>();
         texts.NewsToReport = new List<string> { who + " news 1", who + " news 2" };
         texts.PraiseResponses = new List<string> { who + " praise 1", who + " praise 2" };
         texts.FiredResponses = new List<string> { who + " fired 1", who + " fired 2" };
-        return texts;
     }
 
     static GameObject Popup(GameObject parent, string name, string text = null)
