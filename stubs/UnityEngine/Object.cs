@@ -98,7 +98,7 @@ namespace UnityEngine
                     foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) PlayerLoop.Enable(b);
         }
 
-        static IEnumerable<GameObject> Active => PlayerLoop.objects.Where(g => g.Alive && g.activeInHierarchy);
+        static IEnumerable<GameObject> Active => PlayerLoop.objects.Where(g => g.activeInHierarchy);
         public static GameObject Find(string name) => Active.FirstOrDefault(g => g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Active.FirstOrDefault(g => g.tag == tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Active.Where(g => g.tag == tag).ToArray();
@@ -180,9 +180,9 @@ namespace UnityEngine
             foreach (var pair in map)
                 if (pair.Key is Component from)
                     foreach (var f in Fields(from.GetType())) f.SetValue(pair.Value, Remap(f.GetValue(from), map));
-            foreach (var g in root.Subtree())
-                if (g.activeInHierarchy)
-                    foreach (var b in g.components.OfType<MonoBehaviour>()) PlayerLoop.Enable(b);
+            // Activating the wired clone runs OnEnable where it becomes active.
+            root.self = false;
+            root.SetActive(source.self);
             return (T)map[original];
         }
 

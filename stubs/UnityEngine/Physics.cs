@@ -34,7 +34,7 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         static IEnumerable<T> Live<T>() where T : Component =>
-            PlayerLoop.objects.Where(g => g.Alive && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+            PlayerLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         /// <summary>The nearest box that the ray passes through.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit)

@@ -33,7 +33,7 @@ namespace UnityEngine
         public static TextWriter Out = Console.Out;
 
         /// <summary>The live objects, in the order they were made.</summary>
-        public static IEnumerable<GameObject> Objects => objects.Where(g => g.Alive);
+        public static IEnumerable<GameObject> Objects => objects.ToList();
 
         /// <summary>Empties the world: no objects, no scenes, time 0, default gravity.</summary>
         public static void Reset(TextWriter output)
