@@ -43,17 +43,19 @@ namespace GoogleMobileAds.Api
         public void Hide() => PlayerLoop.Out.WriteLine($"[ad] banner {position} hidden");
     }
 
+    /// <summary>Used once: after it has shown an ad it loads no other.</summary>
     public class InterstitialAd
     {
         AdRequest loaded;
+        bool shown;
         public InterstitialAd(string adUnitId) { }
-        public void LoadAd(AdRequest request) => loaded = request;
+        public void LoadAd(AdRequest request) { if (!shown) loaded = request; }
         public bool IsLoaded() => loaded != null;
 
-        /// <summary>Uses up the loaded ad.</summary>
         public void Show()
         {
             PlayerLoop.Out.WriteLine(loaded == null ? "[ad] interstitial not loaded" : "[ad] interstitial shown");
+            shown |= loaded != null;
             loaded = null;
         }
     }
