@@ -81,8 +81,8 @@ public class MinigolfAndShareTests
         string text = "12";
         int caret = 2;
         Assert.Equal('7', validator.Validate(ref text, ref caret, '7'));
-        Assert.Equal(3, caret);
+        Assert.Equal(("127", 3), (text, caret));
         Assert.Equal('\0', validator.Validate(ref text, ref caret, 'a'));
-        Assert.Equal(3, caret);
+        Assert.Equal(("127", 3), (text, caret));
     }
 }
