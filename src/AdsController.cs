@@ -53,15 +53,12 @@ public class AdsController : MonoBehaviour
         
     }
     public void ShoWInterstitial(){
-        // If the interstitial has not loaded yet, this call only starts a new load and shows
-        // nothing, so the next call may show it.
+        // If the interstitial has not loaded yet, this call shows nothing and makes and loads a new
+        // one (a shown interstitial loads no other), so the next call may show it.
         if(InterAd.IsLoaded()){
             InterAd.Show();
         }else{
-            AdRequest request = new AdRequest.Builder()
-            .Build();
-
-        InterAd.LoadAd(request);
+            RequestInterstitial();
         }
     }
     public void ShowMenuBanners(){

@@ -16,6 +16,9 @@ public class DeviceTests
             "[ad] interstitial shown", "+ Office [image]", "+ Timer: Friday,January 20 2017 12:16 PM"));
         Assert.Equal(1, Game.Count(output, "+ CNN(Clone) [image]"));
         Assert.Equal(49, OvalOfficeController.OOC.ApprovalRating);
+        // A shown interstitial is used up: the next shutdown loads a new one for the one after.
+        output = Game.Play(Enumerable.Repeat(new[] { "Office BootComputer", "Computer(Clone) OnShutdown", "wait 1" }, 3).SelectMany(a => a).ToArray());
+        Assert.Equal(2, Game.Count(output, "[ad] interstitial shown"));
     }
 
     [Fact]
