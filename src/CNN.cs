@@ -31,7 +31,7 @@ public class CNN : MonoBehaviour
         this.transform.SetSiblingIndex(1);
         // Expects the hidden object to carry a ComputerController.
         TrumpTweetText.text = Handle.GetComponent<ComputerController>().TwitterText.text;
-        TimeStamp.text = Camera.main.GetComponent<Manager>().DT.ToString("MMM dd yyyy HH:mm tt");
+        TimeStamp.text = Camera.main.GetComponent<Manager>().DT.ToString("MMM dd yyyy hh:mm tt");
         AdsController._AdsController.HideComputerBanners();
 
         // Close shows after 10 s, or sooner on any click.

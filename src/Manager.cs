@@ -48,7 +48,7 @@ public class Manager : MonoBehaviour
 
     void UpdateTimer()
     {
-        string minutes = DT.ToString("dddd,MMMM dd yyyy HH:mm tt ", CultureInfo.InvariantCulture);
+        string minutes = DT.ToString("dddd,MMMM dd yyyy hh:mm tt ", CultureInfo.InvariantCulture);
         Timer.text = minutes;
 
         // This only fires on the tick that lands exactly on 17:00. CancelInvoke then stops all

@@ -34,8 +34,8 @@ public class OfficeTests
     public void TheClockRunsToFiveAndFridayLeavesForTheWeekend()
     {
         string output = Game.Continue("50 0 100 0 1", new DateTime(2017, 1, 20, 16, 58, 0), "wait 0.3", "Office OnExitSign", "wait 1", "Office OnExitSign");
-        Assert.True(Game.InOrder(output, "+ Timer: Friday,January 20 2017 16:59 PM", "+ NotifyText: It's not 5PM yet",
-            "[sound] play Cuckoo", "+ ExitArrow [image]", "+ Timer: Friday,January 20 2017 17:00 PM", "+ NotifyText: Time To Leave!",
+        Assert.True(Game.InOrder(output, "+ Timer: Friday,January 20 2017 04:59 PM", "+ NotifyText: It's not 5PM yet",
+            "[sound] play Cuckoo", "+ ExitArrow [image]", "+ Timer: Friday,January 20 2017 05:00 PM", "+ NotifyText: Time To Leave!",
             "- ExitArrow [image]", "+ Weekend(Clone) [image]"));
         Assert.Equal(new DateTime(2017, 1, 20, 17, 0, 0), OvalOfficeController.OOC.TimeManager.DT);
         Assert.Equal(1, OvalOfficeController.OOC.Stress);
