@@ -32,6 +32,7 @@ public class Share : MonoBehaviour
         ss.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         ss.Apply();
         byte[] image = ss.EncodeToPNG();
+        Destroy(ss);
 
         if (!Directory.Exists(Path.Combine(Application.persistentDataPath, "Screenshots"))) {
             Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Screenshots"));
