@@ -42,7 +42,6 @@ public class AdsController : MonoBehaviour
     }
     public void RequestComputerBanners(){
         string myadId = "<ADMOB_COMPUTER_BANNER_UNIT_ID>";
-        AdSize Custom = new AdSize(100,350);
         RightbannerView = new BannerView(myadId, AdSize.MediumRectangle, AdPosition.BottomRight);
         
         AdRequest request = new AdRequest.Builder()

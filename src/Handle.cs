@@ -33,7 +33,7 @@ public class Handle : MonoBehaviour
     }
     public void CreateObject(int i){
         // The new instance is not kept; prefabs place themselves in their own Start.
-        GameObject GO = Instantiate(GameObjects[i]);
+        Instantiate(GameObjects[i]);
     }
     
 }

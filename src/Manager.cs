@@ -22,8 +22,7 @@ public class Manager : MonoBehaviour
         var desktop_path = Application.persistentDataPath + "/CurrentTime";
         // The file holds DateTime.ToBinary output as a decimal long. A missing file or non-numeric
         // text throws here.
-        long temp = Int64.Parse(File.ReadAllText(desktop_path));
-        DT = DateTime.FromBinary(temp);
+        DT = DateTime.FromBinary(Int64.Parse(File.ReadAllText(desktop_path)));
         UpdateTimer();
         // Each 0.25 s tick is one game minute, so a game hour takes 15 s. Start2XTime halves that
         // to 7.5 s.
@@ -48,8 +47,7 @@ public class Manager : MonoBehaviour
 
     void UpdateTimer()
     {
-        string minutes = DT.ToString("dddd,MMMM dd yyyy hh:mm tt ", CultureInfo.InvariantCulture);
-        Timer.text = minutes;
+        Timer.text = DT.ToString("dddd,MMMM dd yyyy hh:mm tt ", CultureInfo.InvariantCulture);
 
         // This only fires on the tick that lands exactly on 17:00. CancelInvoke then stops all
         // repeating calls on this component.

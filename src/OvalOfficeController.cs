@@ -370,7 +370,7 @@ public class OvalOfficeController : MonoBehaviour
     {
         ToggleIsClickable();
         TakeAction.SetActive(false);
-        var g = Instantiate(Gym);
+        Instantiate(Gym);
     }
     
     public void OnShare()

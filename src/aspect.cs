@@ -6,6 +6,6 @@ public class aspect : MonoBehaviour
 {
     private void Start() {
         // Forces a 16:9 camera aspect on start, also in edit mode.
-        Camera.main.aspect = (float)16/(float)9;
+        Camera.main.aspect = 16f/9f;
     }
 }
