@@ -124,7 +124,7 @@ public class GolfLevelControls : MonoBehaviour
             }
     }
     void isOutofBouds(){
-        var Velocity = BallRB.transform.position.y;
+        var Height = BallRB.transform.position.y;
     }
     void ShowMenu(){
         CanvasGO.SetActive(true);

@@ -19,10 +19,10 @@ public class Manager : MonoBehaviour
     public GameObject Notification;
     void Start()
     {
-        var desktop_path = Application.persistentDataPath + "/CurrentTime";
+        var path = Application.persistentDataPath + "/CurrentTime";
         // The file holds DateTime.ToBinary output as a decimal long. A missing file or non-numeric
         // text throws here.
-        DT = DateTime.FromBinary(Int64.Parse(File.ReadAllText(desktop_path)));
+        DT = DateTime.FromBinary(Int64.Parse(File.ReadAllText(path)));
         UpdateTimer();
         // Each 0.25 s tick is one game minute, so a game hour takes 15 s. Start2XTime halves that
         // to 7.5 s.

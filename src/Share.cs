@@ -47,15 +47,15 @@ public class Share : MonoBehaviour
         // Hands the PNG to the Android share sheet through an ACTION_SEND intent. These Java calls
         // only work in an Android build.
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject ETIntent = new AndroidJavaObject("android.content.Intent");
-        ETIntent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+        intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
         AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
         AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + path);
-        ETIntent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-        ETIntent.Call<AndroidJavaObject>("setType", "image/png");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+        intentObject.Call<AndroidJavaObject>("setType", "image/png");
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", ETIntent);
+        currentActivity.Call("startActivity", intentObject);
     }
 
     public void ShareGameRemote()
@@ -71,12 +71,12 @@ public class Share : MonoBehaviour
         Debug.Log("Hello");
         yield return new WaitForEndOfFrame();
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject ETIntent = new AndroidJavaObject("android.content.Intent");
-        ETIntent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-        ETIntent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "https://play.google.com/store/apps/details?id=com.jalmerix.trumpsimulator Trump Simulator! Become Trump today!Try it free!");
-        ETIntent.Call<AndroidJavaObject>("setType", "text/plain");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+        intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "https://play.google.com/store/apps/details?id=com.jalmerix.trumpsimulator Trump Simulator! Become Trump today!Try it free!");
+        intentObject.Call<AndroidJavaObject>("setType", "text/plain");
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", ETIntent);
+        currentActivity.Call("startActivity", intentObject);
     }
 }

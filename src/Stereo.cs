@@ -4,20 +4,20 @@ using UnityEngine;
 public class Stereo : MonoBehaviour
 {
     public List<AudioClip> Music = new List<AudioClip>();
-    AudioSource a;
+    AudioSource Radio;
     // Start is called before the first frame update
     void Start()
     {
         // Plays through the main camera's AudioSource, so the chosen track keeps playing after
         // this popup is destroyed.
-        a = Camera.main.GetComponent<AudioSource>();
+        Radio = Camera.main.GetComponent<AudioSource>();
     }
 
     public void OnPlay(int i)
     {
-        a.Stop();
-        a.clip = Music[i];
-        a.Play();
+        Radio.Stop();
+        Radio.clip = Music[i];
+        Radio.Play();
         Destroy(gameObject);
         // Releases the click lock taken by OnStereo.
         OvalOfficeController.OOC.ToggleIsClickable();

@@ -35,11 +35,11 @@ public class conference : MonoBehaviour
     }
 
     public void ProduceText(){
-        Button DownerButton = Instantiate(TextButton);
+        Button TermButton = Instantiate(TextButton);
         int i = UnityEngine.Random.Range(0,Terms.Count);
-        DownerButton.GetComponent<SpeechSpawn>().i = i;
-        DownerButton.GetComponentInChildren<Text>().text = Terms[i];
-        DownerButton.gameObject.SetActive(true);
+        TermButton.GetComponent<SpeechSpawn>().i = i;
+        TermButton.GetComponentInChildren<Text>().text = Terms[i];
+        TermButton.gameObject.SetActive(true);
     }
     public void AddToSpeech(int i){
         if(!isFinished){
